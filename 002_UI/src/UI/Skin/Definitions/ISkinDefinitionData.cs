@@ -1,0 +1,9 @@
+using System;
+
+namespace RecrownedAthenaeum.UI.Skin.Definitions
+{
+	public interface ISkinDefinitionData
+	{
+		Type UIModuleType { get; }
+	}
+}
