@@ -147,6 +147,7 @@ namespace RecrownedAthenaeum.UI.Skin
 				var d = skinData.definitions[i];
 				skin.AddDefinition(d.name, d.skin);
 			}
+			skin.Laminate();
 			return skin;
 		}
 		private List<string> RecursiveSkinSearch(string path)

@@ -3,7 +3,7 @@ using System;
 
 namespace RecrownedAthenaeum.UI.Skin.Definitions
 {
-	public class TextButtonSkinDefinition : ButtonSkinDefinition
+	public class TextButtonSkinDefinition : ButtonSkinDefinition, ISkinDefinitionData
 	{
 		public new Type UIModuleType => typeof(TextButton);
 

@@ -1,0 +1,8 @@
+namespace RecrownedAthenaeum.Data
+{
+	public class NinePatchData
+	{
+		public string textureName;
+		public int left, right, bottom, top;
+	}
+}
