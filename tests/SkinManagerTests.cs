@@ -31,6 +31,12 @@ namespace RecrownedAthenaeum.Tests
 			Assert.True(done.Wait(5000));
 			Assert.Equal(SkinManager.Action.SEARCH, completed);
 			Assert.Equal(new[] { "deep.RBSKIN", "top.rbskin" }, manager.skinPaths.Select(Path.GetFileName).OrderBy(name => name, StringComparer.Ordinal));
+
+			done.Reset();
+			manager.skinsDirectory = Path.Combine(root, "missing");
+			manager.SearchSkinDirectory();
+			Assert.True(done.Wait(5000));
+			Assert.Empty(manager.skinPaths);
 		}
 
 		[Fact]
@@ -74,6 +80,15 @@ namespace RecrownedAthenaeum.Tests
 			Color[] cursor = new Color[16];
 			regionCursor.Skin.CursorTexture.GetData(cursor);
 			Assert.All(cursor, pixel => Assert.Equal(Color.White, pixel));
+
+			SkinManager broken = new SkinManager { BaseSkin = baseSkin };
+			ManualResetEventSlim failed = new ManualResetEventSlim();
+			broken.AsyncCompleteEvent += action => failed.Set();
+			data.nameOfTextureAtlas = "missing.tatlas";
+			broken.LoadSkin(data, skinPath);
+			Assert.True(failed.Wait(5000));
+			Assert.False(broken.ReadyForUse);
+			Assert.Equal(Color.Orange, broken.Skin.GetColor("base"));
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace RecrownedAthenaeum.Pipeline.NinePatch {
 
 			package.ninePatchData = Newtonsoft.Json.JsonConvert.DeserializeObject<Data.NinePatchData>(File.ReadAllText(filename));
 
-			package.textureBytes = File.ReadAllBytes(package.ninePatchData.textureName);
+			package.textureBytes = File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(filename), package.ninePatchData.textureName));
 
 			return package;
 		}

@@ -15,7 +15,7 @@ namespace RecrownedAthenaeum.Pipeline.TextureAtlas {
 
 			package.textureAtlasData = Newtonsoft.Json.JsonConvert.DeserializeObject<Data.TextureAtlasData>(File.ReadAllText(filename));
 
-			package.textureBytes = File.ReadAllBytes(package.textureAtlasData.textureName);
+			package.textureBytes = File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(filename), package.textureAtlasData.textureName));
 
 			return package;
 		}

@@ -91,12 +91,26 @@ namespace RecrownedAthenaeum.UI.Skin
 			switch (action)
 			{
 				case Action.SEARCH:
-					SearchForSkins();
+					try
+					{
+						SearchForSkins();
+					}
+					catch (Exception)
+					{
+						skinPaths = new List<string>();
+					}
 					OnAsyncComplete(action = Action.SEARCH);
 					break;
 
 				case Action.LOAD:
-					loadedSkin = LoadSkinFromData(skinDataToUse, selectedSkinPath, graphicsDevice);
+					try
+					{
+						loadedSkin = LoadSkinFromData(skinDataToUse, selectedSkinPath, graphicsDevice);
+					}
+					catch (Exception)
+					{
+						loadedSkin = null;
+					}
 					OnAsyncComplete(action = Action.LOAD);
 					break;
 			}
