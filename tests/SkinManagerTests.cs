@@ -32,11 +32,12 @@ namespace RecrownedAthenaeum.Tests
 			Assert.Equal(SkinManager.Action.SEARCH, completed);
 			Assert.Equal(new[] { "deep.RBSKIN", "top.rbskin" }, manager.skinPaths.Select(Path.GetFileName).OrderBy(name => name, StringComparer.Ordinal));
 
-			done.Reset();
-			manager.skinsDirectory = Path.Combine(root, "missing");
-			manager.SearchSkinDirectory();
-			Assert.True(done.Wait(5000));
-			Assert.Empty(manager.skinPaths);
+			SkinManager missing = new SkinManager { skinsDirectory = Path.Combine(root, "missing") };
+			ManualResetEventSlim searched = new ManualResetEventSlim();
+			missing.AsyncCompleteEvent += action => searched.Set();
+			missing.SearchSkinDirectory();
+			Assert.True(searched.Wait(5000));
+			Assert.Empty(missing.skinPaths);
 		}
 
 		[Fact]
