@@ -76,8 +76,7 @@ namespace RecrownedAthenaeum.UI.Skin
 			if (definitionName == null)
 				definitionName = "default";
 
-			var dat = ObtainDefinition(definitionName, type);
-			return (T)dat;
+			return (T)ObtainDefinition(definitionName, type);
 		}
 		public virtual T ObtainDefinition<T>(Type type) where T : ISkinDefinitionData
 		{

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Newtonsoft.Json;
 using RecrownedAthenaeum.SpecialTypes;
-using Color = Microsoft.Xna.Framework.Color;
 using System;
 using System.Collections.Generic;
 using System.IO;
